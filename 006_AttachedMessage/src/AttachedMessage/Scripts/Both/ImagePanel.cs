@@ -1,0 +1,26 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0
+{
+    public class ImagePanel : AttachedMessagePanel
+    {
+        [SerializeField] private Image _image;
+        [SerializeField] private Sprite _sprite;
+        [SerializeField] private AspectRatioFitter _ratioFitter;
+
+        private DesignSettings _settings;
+
+        public Sprite Sprite
+        {
+            get => _sprite;
+            set
+            {
+                _sprite = value;
+                _image.sprite = value;
+                float value1 = _sprite.textureRect.width / _sprite.textureRect.height;
+                _ratioFitter.aspectRatio = value1;
+            }
+        }
+    }
+}
