@@ -3,12 +3,9 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.Analytics;
-using UnityEngine.Networking;
 using UnityEngine.Events;
 using Evvavo.Public;
 using Object = UnityEngine.Object;
-using Evvavo.UI;
 namespace Evvavo
 {
     public class LogicOfScene91 : SceneLogic
@@ -71,9 +68,9 @@ namespace Evvavo
             IBlocklyLogger logger = BlocklyLogger.EnterScope("qg|B^/G)Q7_TtQi,XJs)");
             logger.Log("F1]-!D_B(tmK)m`w-QSJ");
             logger.Log("~Nj:miAFNlp8C;8e$)Wr");
-            Collection.Get(2).IsTeleportationAllowed = DynamicValueDictionary.Get("Evvavo.Types.Player_02ee52372e1f4808989462dffbeee1a2.Player.AllowedStates.Allowed");
+            Collection.Get(2).IsTeleportationAllowed = DynamicValueDictionary.Get("Varwin.Types.Player_02ee52372e1f4808989462dffbeee1a2.Player.AllowedStates.Allowed");
             logger.Log("!x%-E,/3++7$w1_2OwfB");
-            Collection.Get(2).IsWasdMovementAllowed = DynamicValueDictionary.Get("Evvavo.Types.Player_02ee52372e1f4808989462dffbeee1a2.Player.AllowedStates.Allowed");
+            Collection.Get(2).IsWasdMovementAllowed = DynamicValueDictionary.Get("Varwin.Types.Player_02ee52372e1f4808989462dffbeee1a2.Player.AllowedStates.Allowed");
             logger.Log("[_`Mb~o8hQ+;aH#?LV2!");
             Collection.Get(38).SetAnimationByIndex(0);
             BlocklyLogger.ExitScope(logger);

@@ -1,17 +1,14 @@
 using System.Runtime.CompilerServices;
 using Evvavo;
-using Varwin.Models.ProjectConverter.Scripts.API;
-using Varwin.Public;
+using Evvavo.Public;
 using UnityEngine;
 
       	  
 namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf
-{         	    public class TabletWrapper : Wrapper	  	  
+{         	    public partial class TabletWrapper : Wrapper	  	  
 		      
 			{			  
-					public readonly VarwinObjectDescriptor VarwinObjectDescriptor;      	  	  
                       	  
-				public readonly Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf.Scripts.ContentBehaviour ContentBehaviour_0;          
     	          
 						
 		            	   				    

@@ -1,37 +1,19 @@
 using System;
 using System.Linq;
 using Evvavo;
-using Varwin.Util;
-using Varwin.Weaver;
-using Varwin.WWW;
-using Varwin.Registry;
-using Varwin.PublicWeaver;
-using Varwin.Weaver.AssetRuntimeWeaver;
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.Networking;
-using UnityEngine.XR.Interaction.Toolkit;
-using Varwin.Public;
-using ColliderEvent = Varwin.Weaver.AssetRuntimeWeaver.ColliderEvent;
+using Evvavo.Public;
 using Object = UnityEngine.Object;
-using Varwin.Core.Scripts;
-using Varwin.Core.Events;
-using Varwin.SpawnMenu;
-using UnityEngine.XR.Interaction.Toolkit.Interactors;
-using Varwin.Core.Events.Toolkit;
-using Varwin.Core.Events.XRI;
-using RecosSDK;
-using VarwinAudio;
 using Unity.Netcode;
-using Varwin.Data;
 namespace Evvavo.Types.RenvaZa
 {
 	public class VarwinAudioWrapper : Evvavo.Wrapper
 	{
 		public readonly Evvavo.Public.VarwinObjectDescriptor VarwinObjectDescriptor;
 		
-		public readonly VarwinAudio.VarwinAudio VarwinAudio_0;
-		public readonly VarwinAudio.NetworkVarwinAudio VarwinAudioSync_0;
+		public readonly EvvavoAudio VarwinAudio_0;
+		public readonly NetworkEvvavoAudio VarwinAudioSync_0;
 		public readonly Unity.Netcode.NetworkObject NetworkObject_0;
 		
 		public VarwinAudioWrapper(GameObject gameObject) : base(gameObject) 
@@ -39,20 +21,20 @@ namespace Evvavo.Types.RenvaZa
 			VarwinObjectDescriptor = gameObject.GetComponent<Evvavo.Public.VarwinObjectDescriptor>();
 			
 			
-			VarwinAudio_0 = (VarwinAudio.VarwinAudio) VarwinObjectDescriptor.GetComponentInChildren<Evvavo.Public.VarwinObject>(true);
-			VarwinAudioSync_0 = (VarwinAudio.NetworkVarwinAudio) VarwinObjectDescriptor.Components.FirstOrDefault(x => x.Name == "VarwinAudioSync_0")?.Component;
+			VarwinAudio_0 = (EvvavoAudio) VarwinObjectDescriptor.GetComponentInChildren<Evvavo.Public.VarwinObject>(true);
+			VarwinAudioSync_0 = (NetworkEvvavoAudio) VarwinObjectDescriptor.Components.FirstOrDefault(x => x.Name == "VarwinAudioSync_0")?.Component;
 			NetworkObject_0 = (Unity.Netcode.NetworkObject) VarwinObjectDescriptor.Components.FirstOrDefault(x => x.Name == "NetworkObject_0")?.Component;
 			
 			VarwinAudio_0.OnComplete += OnCompleteInvoke;
 			
 			
-			DynamicValueDictionary.Set("Varwin.Types.RenvaZa.VarwinAudio.SetLoopedOptions.Looped", VarwinAudio.VarwinAudio.SetLoopedOptions.Looped);
-			DynamicValueDictionary.Set("Varwin.Types.RenvaZa.VarwinAudio.SetLoopedOptions.NotLopped", VarwinAudio.VarwinAudio.SetLoopedOptions.NotLopped);
+			DynamicValueDictionary.Set("Varwin.Types.RenvaZa.VarwinAudio.SetLoopedOptions.Looped", EvvavoAudio.SetLoopedOptions.Looped);
+			DynamicValueDictionary.Set("Varwin.Types.RenvaZa.VarwinAudio.SetLoopedOptions.NotLopped", EvvavoAudio.SetLoopedOptions.NotLopped);
 		}
 		
 		#region VARIABLES
 		[IgnoreLogicEditorGetter()]
-		[SourceTypeContainer(typeof(VarwinAudio.VarwinAudio.SetLoopedOptions))]
+		[SourceTypeContainer(typeof(EvvavoAudio.SetLoopedOptions))]
 		[Variable("", null, null, null, null, null, null, "", null, null, null, null, null, null, null, null, null, null, null, null, null, null, null, "", null, null, null, null, null, null, "", null, null, null, null, null, null, null, null, null, null, null)]
 		public object SetLoopedOption
 		{
@@ -62,7 +44,7 @@ namespace Evvavo.Types.RenvaZa
 			set
 			{
 				dynamic __converted_value = default;
-				if (!Validation.ValidateAndConvert((dynamic)value, typeof(VarwinAudio.VarwinAudio.SetLoopedOptions), ref __converted_value)) {
+				if (!Validation.ValidateAndConvert((dynamic)value, typeof(EvvavoAudio.SetLoopedOptions), ref __converted_value)) {
 					Debug.LogError(TypeValidationUtils.GetSetterValidateError(this, (dynamic)value, "SetLoopedOption"));
 					return;
 				}

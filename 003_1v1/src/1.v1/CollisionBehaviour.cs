@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Evvavo;
-using Varwin.Public;
 
 namespace ZoneBehaviour.v1
 {

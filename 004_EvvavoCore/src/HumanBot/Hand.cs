@@ -17,6 +17,8 @@ namespace Evvavo.Types.EduBot
         private Transform _grabAttachPoint;
         private Vector3 _attachDeltaPosition;
         private Quaternion _attachDeltaRotation;
+
+        public GameObject GrabbedObject => _grabbedObject;
 	
         /// <summary>
         /// Attach object <see cref="GameObject"/> to hand palm <see cref="Transform"/>. <br/>

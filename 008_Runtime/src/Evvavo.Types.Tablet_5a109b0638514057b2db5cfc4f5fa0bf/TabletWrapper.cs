@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Varwin.Public;
-using Varwin.Core.UI.VarwinCanvas;
 using Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf.Scripts;
 using Evvavo;
 using TMPro;

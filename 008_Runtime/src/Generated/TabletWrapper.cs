@@ -3,13 +3,10 @@ using UnityEngine.UI;
 using UnityEngine.Events;
 using System.Linq;
 using TMPro;
-using Varwin.Core.UI.VarwinCanvas;
-using Varwin.WWW;
-using Varwin.WWW.HttpAsyncProtocol.DownloadManager;
+using Evvavo.Core.UI.VarwinCanvas;
 
 using Evvavo;
-using Varwin.Public;
-using Varwin.Data;
+using Evvavo.Public;
 
 using Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf.Scripts;
 

@@ -7,6 +7,16 @@ namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf.Scripts
         public int id;
         public ContentBehaviour Content;
 
+        protected void OnEnable()
+        {
+            Content.OnClick += OnClick;
+        }
+
+        protected void OnDisable()
+        {
+            Content.OnClick -= OnClick;
+        }
+
         private void OnClick(string id)
         {
             if (id == "ENTER" || id == "EXIT")

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Varwin.Public;
+using Evvavo.Public;
 using UnityEngine.UI;
 using Evvavo;
 using Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0;

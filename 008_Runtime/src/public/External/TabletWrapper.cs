@@ -2,10 +2,7 @@ using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
 using Evvavo;
-using Evvavo.Data;
-using Evvavo.Models.Data;
 using Evvavo.Public;
-using Evvavo.WWW;
 using Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf.Scripts;
 
 namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf
@@ -37,7 +34,7 @@ namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf
                 DebugUtils.ExecuteActionWithTryCatch(() =>
                 {
                     TimerBehaviour_0.EnableTimer((int)TimerBehaviour_0_EnableTimer_Validated_1_result,(int)TimerBehaviour_0_EnableTimer_Validated_2_result);
-                }, EvvavoObjectDescriptor.gameObject);
+                }, VarwinObjectDescriptor.gameObject);
             }
 
             [ActionAttribute("disable timer", "выключить таймер")]
@@ -47,7 +44,7 @@ namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf
                 DebugUtils.ExecuteActionWithTryCatch(() =>
                 {
                     TimerBehaviour_0.DisableTimer();
-                }, EvvavoObjectDescriptor.gameObject);
+                }, VarwinObjectDescriptor.gameObject);
             }
     }
 }

@@ -1,12 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using Evvavo;
-using Varwin.Public;
-using Varwin.PUBLIC;
-using Varwin.UI;
-using Varwin.Data;
-using Varwin.Models.Data;
-using Varwin.Core.Behaviours.ConstructorLib;
+using Evvavo.Core.Behaviours.ConstructorLib;
 using UnityEngine;
 
 namespace Evvavo

@@ -2,9 +2,8 @@ using System;
 using System.Collections;
 using TMPro;
 using UnityEngine;
-using UnityEngine.Serialization;
 using UnityEngine.UI;
-using Varwin.Public;
+using Evvavo.Public;
 
 namespace Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0
 {

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Varwin.Public;
+using Evvavo.Public;
 using Evvavo;
 namespace Evvavo.Types.Woodenoldtable_0b3ba33e85fd4c7498fe0873abff06ec
 {

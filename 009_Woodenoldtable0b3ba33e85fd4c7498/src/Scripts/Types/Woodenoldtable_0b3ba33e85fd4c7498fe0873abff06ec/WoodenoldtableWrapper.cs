@@ -1,6 +1,6 @@
 using UnityEngine;
 using Evvavo;
-using Varwin.Public;
+using Evvavo.Public;
 using Evvavo.Types.Woodenoldtable_0b3ba33e85fd4c7498fe0873abff06ec;
 namespace Evvavo.Types.Woodenoldtable_0b3ba33e85fd4c7498fe0873abff06ec
 {

@@ -2,7 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using Varwin.Core.Behaviours.ConstructorLib;
+using Evvavo.Core.Behaviours.ConstructorLib;
 using UnityEngine;
 using Evvavo;
 using Object = System.Object;
@@ -11,7 +11,7 @@ namespace Evvavo
 {
     public class LogicOfScene32 : SceneLogic
     {
-        private LogicVariable Score;
+        private LogicVariable Score = new LogicVariable();
 
         private IEnumerator OnValueChanged__Score(dynamic oldValue, dynamic newValue)
         {

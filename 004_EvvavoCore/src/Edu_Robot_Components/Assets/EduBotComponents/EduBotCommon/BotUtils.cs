@@ -1,4 +1,4 @@
-using Varwin.Public;
+using Evvavo.Public;
 
 namespace Evvavo.Types.EduBot
 {

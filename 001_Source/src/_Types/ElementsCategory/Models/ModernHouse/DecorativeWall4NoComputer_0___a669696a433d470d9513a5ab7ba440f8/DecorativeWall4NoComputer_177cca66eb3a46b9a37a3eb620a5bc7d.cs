@@ -1,4 +1,4 @@
-using Varwin.Public;
+using Evvavo.Public;
 
 namespace Evvavo.Types.DecorativeWall4NoComputer_a669696a433d470d9513a5ab7ba440f8
 {

@@ -3,7 +3,7 @@ using Evvavo.Public;
 
 namespace Evvavo.Types.EduBot
 {
-    public class EduBotManBase : EvvavoObject
+    public class EduBotManBase : VarwinObject
     {
         public bool DefaultLookApplied;
         public DefaultLook DefaultManLook;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using Varwin.Public;
+using Evvavo.Public;
 using Evvavo.Types.DecorativeWall4NoComputer_a669696a433d470d9513a5ab7ba440f8;
 
 
@@ -10,6 +10,9 @@ namespace Evvavo.Types.DecorativeWall4NoComputer_a669696a433d470d9513a5ab7ba440f
     /// </summary>
     public class DecorativeWall4NoComputerWrapper : Wrapper
     {
+        public readonly VarwinObjectDescriptor VarwinObjectDescriptor;
+        public readonly DecorativeWall4NoComputer DecorativeWall4NoComputer_0;
+
         public DecorativeWall4NoComputerWrapper(GameObject gameObject) : base(gameObject)
         {
             VarwinObjectDescriptor = gameObject.GetComponent<VarwinObjectDescriptor>();

@@ -1,0 +1,45 @@
+using SharedSources.SharedLibs.CustomArraySerializer;
+using UnityEngine;
+
+namespace Evvavo.Types.EduBot
+{
+    /// <summary>
+    /// Colours of the EduBot body.
+    /// </summary>
+    public class EduBotBodyEditor : MonoBehaviour
+    {
+        public enum BodyPart
+        {
+            Hair,
+            Skin,
+            Nails,
+            EyesBrown,
+            Lips,
+            Eyes
+        }
+
+        public Color HairColor;
+        public Color SkinColor;
+        public Color NailsColor;
+        public Color EyesBrownColor;
+        public Color LipsColor;
+        public Color EyesColor;
+
+        /// <summary>
+        /// Forgets the palette colours chosen for the body parts (index -1: none), so that the colours set directly stay.
+        /// </summary>
+        public void ClearPalleteColor()
+        {
+            var storage = GetComponent<BodyPartIndexesStorage>();
+            if (!storage)
+            {
+                return;
+            }
+
+            for (var i = 0; i < storage.Size; i++)
+            {
+                storage.Index[i] = -1;
+            }
+        }
+    }
+}
