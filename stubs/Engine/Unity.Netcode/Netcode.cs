@@ -67,16 +67,6 @@ namespace Unity.Netcode
                 behaviour.OnNetworkSpawn();
             }
         }
-
-        public void Despawn()
-        {
-            foreach (var behaviour in GetComponentsInChildren<NetworkBehaviour>(true))
-            {
-                behaviour.OnNetworkDespawn();
-            }
-
-            IsSpawned = false;
-        }
     }
 
     public abstract class NetworkBehaviour : MonoBehaviour
@@ -84,8 +74,6 @@ namespace Unity.Netcode
         public NetworkObject NetworkObject => GetComponentInParent<NetworkObject>(true);
 
         public bool IsServer => NetworkObject && NetworkObject.IsSpawned && NetworkObject.IsServer;
-
-        public bool IsClient => NetworkObject && NetworkObject.IsSpawned;
 
         public virtual void OnNetworkSpawn()
         {

@@ -3,6 +3,7 @@
 // clock; no sound is made), AudioClip, Sprite, CanvasGroup, Debug and Application (the log), and the
 // attributes. Not Unity: a small working replacement.
 using System;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -52,12 +53,10 @@ namespace UnityEngine
         }
 
         /// <summary>The first enabled camera on an active object.</summary>
-        public static Camera main => FindObjectOfType<Camera>();
+        public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault(x => x.enabled);
 
         [field: SerializeField] public float fieldOfView { get; set; } = 60f;
         [field: SerializeField] public float aspect { get; set; } = 16f / 9f;
-        [field: SerializeField] public float nearClipPlane { get; set; } = 0.3f;
-        [field: SerializeField] public float farClipPlane { get; set; } = 1000f;
 
         /// <summary>Set by the host when a headset renders the view.</summary>
         public bool stereoEnabled { get; set; }
@@ -66,13 +65,13 @@ namespace UnityEngine
         {
             get
             {
+                const float near = 0.3f, far = 1000f;
                 var cotangent = 1f / Mathf.Tan(fieldOfView * Mathf.Deg2Rad / 2f);
-                var depth = farClipPlane - nearClipPlane;
                 var matrix = new Matrix4x4();
                 matrix[0, 0] = cotangent / aspect;
                 matrix[1, 1] = cotangent;
-                matrix[2, 2] = -(farClipPlane + nearClipPlane) / depth;
-                matrix[2, 3] = -2f * farClipPlane * nearClipPlane / depth;
+                matrix[2, 2] = -(far + near) / (far - near);
+                matrix[2, 3] = -2f * far * near / (far - near);
                 matrix[3, 2] = -1f;
                 return matrix;
             }
@@ -161,7 +160,6 @@ namespace UnityEngine
 
     public class CanvasGroup : Behaviour
     {
-        [field: SerializeField] public float alpha { get; set; } = 1f;
     }
 
     public enum LogType

@@ -44,8 +44,6 @@ namespace UnityEngine
 
         public static T[] FindObjectsOfType<T>(bool includeInactive = false) where T : Object =>
             Simulation.Components.OfType<T>().Where(x => includeInactive || ((Component)(object)x).gameObject.activeInHierarchy).ToArray();
-
-        public static T FindObjectOfType<T>() where T : Object => FindObjectsOfType<T>().FirstOrDefault();
     }
 
     public sealed class GameObject : Object

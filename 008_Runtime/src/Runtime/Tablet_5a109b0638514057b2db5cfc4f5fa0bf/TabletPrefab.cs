@@ -22,6 +22,7 @@ namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf
             {
                 var page = Prefab.Child(screen, $"Page{i}", typeof(RectTransform), typeof(CanvasGroup), typeof(BlockGridLayoutGroup), typeof(Page));
                 ((RectTransform)page.transform).sizeDelta = new Vector2(400f, 500f);
+                page.GetComponent<BlockGridLayoutGroup>().Spacing = new Vector2(10f, 10f);
                 pages[i] = page.GetComponent<Page>();
                 descriptor.Components.Add(new ComponentReference($"Page_{i}", pages[i]));
             }
