@@ -37,8 +37,6 @@ namespace UnityEngine
 
         public static void DestroyImmediate(Object obj) => Simulation.DestroyNow(obj);
 
-        public static T Instantiate<T>(T original) where T : Object => Instantiate(original, null);
-
         /// <summary>Copies the original's hierarchy with its serialized fields; references inside it point at the copies.</summary>
         public static T Instantiate<T>(T original, Transform parent) where T : Object => Simulation.Clone(original, parent);
 
@@ -50,10 +48,6 @@ namespace UnityEngine
     {
         internal readonly List<Component> Components = new List<Component>();
         private bool _activeSelf = true;
-
-        public GameObject() : this("New Game Object")
-        {
-        }
 
         public GameObject(string name, params Type[] components)
         {
@@ -173,7 +167,6 @@ namespace UnityEngine
 
         public override string name { get => gameObject.name; set => gameObject.name = value; }
 
-        public Component GetComponent(Type type) => gameObject.GetComponent(type);
         public T GetComponent<T>() => gameObject.GetComponent<T>();
         public T[] GetComponents<T>() => gameObject.GetComponents<T>();
         public T GetComponentInChildren<T>(bool includeInactive = false) => gameObject.GetComponentInChildren<T>(includeInactive);
@@ -218,17 +211,7 @@ namespace UnityEngine
             return Simulation.Start(new Coroutine(this, routine));
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null)
-            {
-                routine.Done = true;
-            }
-        }
-
-        public void StopCoroutine(IEnumerator routine) => Simulation.Coroutines.Where(x => x.Routine == routine).ToList().ForEach(StopCoroutine);
-
-        public void StopAllCoroutines() => Simulation.Coroutines.Where(x => x.Owner == this).ToList().ForEach(StopCoroutine);
+        public void StopAllCoroutines() => Simulation.Coroutines.Where(x => x.Owner == this).ToList().ForEach(x => x.Done = true);
     }
 
     public class ScriptableObject : Object
@@ -304,8 +287,6 @@ namespace UnityEngine
         }
 
         public Vector3 lossyScale => _parent ? Vector3.Scale(_parent.lossyScale, _localScale) : _localScale;
-
-        public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 point) => position + rotation * Vector3.Scale(lossyScale, point);
 

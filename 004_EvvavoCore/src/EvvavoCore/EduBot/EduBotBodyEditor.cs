@@ -41,5 +41,16 @@ namespace Evvavo.Types.EduBot
                 storage.Index[i] = -1;
             }
         }
+
+        /// <summary>
+        /// Shows the object of the chosen variant and hides the others: variants[i] pairs with objects[i].
+        /// </summary>
+        protected static void ShowVariant<T>(T[] variants, GameObject[] objects, T variant)
+        {
+            for (var i = 0; i < variants.Length; i++)
+            {
+                objects[i].SetActive(variants[i].Equals(variant));
+            }
+        }
     }
 }

@@ -33,10 +33,7 @@ namespace Evvavo.Types.EduBot
             {
                 _currentBeardVariant = value;
                 var storage = GetComponent<ManBreadStorage>();
-                for (var i = 0; i < storage.Size; i++)
-                {
-                    storage.BreadObject[i].SetActive(storage.Variant[i] == value);
-                }
+                ShowVariant(storage.Variant, storage.BreadObject, value);
             }
         }
 
@@ -47,10 +44,7 @@ namespace Evvavo.Types.EduBot
             {
                 _currentHairVariant = value;
                 var storage = GetComponent<ManHairStorage>();
-                for (var i = 0; i < storage.Size; i++)
-                {
-                    storage.HairObject[i].SetActive(storage.Variant[i] == value);
-                }
+                ShowVariant(storage.Variant, storage.HairObject, value);
             }
         }
     }

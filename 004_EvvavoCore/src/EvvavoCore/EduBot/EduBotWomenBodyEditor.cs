@@ -23,10 +23,7 @@ namespace Evvavo.Types.EduBot
             {
                 _currentHairVariant = value;
                 var storage = GetComponent<WomenHairStorage>();
-                for (var i = 0; i < storage.Size; i++)
-                {
-                    storage.HairObject[i].SetActive(storage.Variant[i] == value);
-                }
+                ShowVariant(storage.Variant, storage.HairObject, value);
             }
         }
     }
