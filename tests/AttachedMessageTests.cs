@@ -129,7 +129,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ThePanelIsPlacedAgainstTheCamera()
+        public void ThePanelIsPlacedAgainstTheCameraWithTheImageAboveTheText()
         {
             _logic.transform.position = new Vector3(1f, 2f, 3f);
             _message.DistanceToPlayer = 2f;
@@ -137,16 +137,31 @@ namespace Tests
             _message.OffsetY = 0.2f;
             _message.BlocklyHorizontalAlignment = HorizontalAlignment.Left;
             _message.BlocklyVerticalAlignment = VerticalAlignment.Top;
+            _message.ShowImage();
             Simulation.Frame();
 
             var halfHeight = Mathf.Tan(30f * Mathf.Deg2Rad) * 2f;
-            var expected = new Vector3(1f - halfHeight * 16f / 9f + 0.3f + 0.1f, 2f + halfHeight - 0.2f, 5f);
-            Assert.True((expected - _message.PanelPivot_0.transform.position).magnitude < 1e-4f);
+            var text = _message.MainText_0.transform.parent;
+            var image = _message.ImagePanel_0.transform;
+            Assert.Equal(1f - halfHeight * 16f / 9f + 0.3f + 0.1f, _message.PanelPivot_0.transform.position.x, 4);
+            Assert.Equal(2f + halfHeight - 0.2f, Edge(image, 1f), 4);
+            Assert.True(Edge(image, 0f) > Edge(text, 1f));
 
             _message.BlocklyHorizontalAlignment = HorizontalAlignment.Center;
             _message.BlocklyVerticalAlignment = VerticalAlignment.Center;
             Simulation.Frame();
-            Assert.True((new Vector3(1.1f, 2f + 0.15f + 0.2f, 5f) - _message.PanelPivot_0.transform.position).magnitude < 1e-4f);
+            Assert.Equal(1.1f, _message.PanelPivot_0.transform.position.x, 4);
+            var collider = _message.PanelPivot_0.GetComponent<BoxCollider>();
+            var pivotY = _message.PanelPivot_0.transform.position.y;
+            Assert.Equal(Edge(text, 0f), pivotY + collider.center.y - collider.size.y / 2f, 4);
+            Assert.Equal(Edge(image, 1f), pivotY + collider.center.y + collider.size.y / 2f, 4);
+        }
+
+        /// <summary>The world height of a canvas's bottom (0) or top (1) edge.</summary>
+        private static float Edge(Transform canvas, float side)
+        {
+            var rect = ((RectTransform)canvas).rect;
+            return canvas.position.y + (rect.y + side * rect.height) * canvas.lossyScale.y;
         }
 
         [Fact]

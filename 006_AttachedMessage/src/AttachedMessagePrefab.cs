@@ -34,6 +34,8 @@ namespace Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0
             imageRect.sizeDelta = new Vector2(600f, 400f);
             interactiveRect.localScale = imageRect.localScale = Vector3.one * 0.001f;
             imageRect.localPosition = new Vector3(0f, 0.05f, 0f);
+            interactiveRect.pivot = new Vector2(0.5f, 1f);
+            imageRect.pivot = new Vector2(0.5f, 0f);
 
             var panelPivot = pivot.GetComponent<PanelPivot>();
             Prefab.Set(panelPivot, "_interactiveCanvasRect", interactiveRect);
