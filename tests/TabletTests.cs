@@ -100,8 +100,8 @@ namespace Tests
         {
             var finished = 0;
             _tablet.TimerBehaviour_0_TimerFinished += () => finished++;
-            _tablet.TimerBehaviour_0_EnableTimer(0, 1);
-            Simulation.Run(59.9f);
+            _tablet.TimerBehaviour_0_EnableTimer(1, 1);
+            Simulation.Run(3659.9f);
             Assert.Equal(0, finished);
             Simulation.Run(0.2f);
             Assert.Equal(1, finished);

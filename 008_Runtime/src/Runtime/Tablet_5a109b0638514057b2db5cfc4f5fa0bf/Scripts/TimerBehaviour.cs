@@ -8,14 +8,14 @@ namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf.Scripts
     /// </summary>
     public class TimerBehaviour : MonoBehaviour
     {
-        private float _timeLeft;
+        private float _endTime;
         private bool _isRunning;
 
         public event Action TimerFinished;
 
         public void EnableTimer(int hours, int minutes)
         {
-            _timeLeft = hours * 3600f + minutes * 60f;
+            _endTime = Time.time + hours * 3600f + minutes * 60f;
             _isRunning = true;
         }
 
@@ -31,8 +31,7 @@ namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf.Scripts
                 return;
             }
 
-            _timeLeft -= Time.deltaTime;
-            if (_timeLeft > 0f)
+            if (Time.time < _endTime)
             {
                 return;
             }
