@@ -48,6 +48,10 @@ namespace Tests
             audio.Stop();
             Assert.True(audio.IsStopped());
             Assert.Equal(0.0, (double)audio.CurrentTime);
+            audio.Seek(6f);
+            audio.Play();
+            Simulation.Run(0.5f);
+            Assert.Equal(7.0, (double)audio.CurrentTime, 1);
         }
 
         [Fact]

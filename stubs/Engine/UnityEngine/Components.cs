@@ -111,7 +111,6 @@ namespace UnityEngine
         {
             _playing = true;
             _paused = false;
-            time = 0f;
         }
 
         public void Pause() => _paused = _playing;
