@@ -106,8 +106,10 @@ namespace Tests
 
             hand.Detach();
             server.GetComponent<EduBotMover>().FallTime = 0.02f;
+            server.GetComponent<EduBotEmotions>().SetEmotionAction(EduBotEmotions.Emotion.Angry);
             Simulation.Frame();
             Arrive(server, client);
+            Assert.Equal((1f, 0f), (client.GetComponent<EduBotEmotions>().GetEmotionValue(EduBotEmotions.Emotion.Angry), client.GetComponent<EduBotEmotions>().GetEmotionValue(EduBotEmotions.Emotion.Sad)));
             Assert.Null(client.GetComponent<EduBotInteraction>().RightHand.GrabbedObject);
             Assert.Equal(0.02f, client.GetComponent<EduBotMover>().FallTime);
         }

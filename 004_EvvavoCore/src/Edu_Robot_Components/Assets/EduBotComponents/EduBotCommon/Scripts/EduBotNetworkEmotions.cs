@@ -43,26 +43,31 @@ namespace Evvavo.Types.EduBot
 
         private void OnSmileValueChanged(float previousValue, float newValue)
         {
+            if (newValue <= previousValue) return;
             _emotions.SetEmotionAction(EduBotEmotions.Emotion.Smile);
         }
 
         private void OnAngryValueChanged(float previousValue, float newValue)
         {
+            if (newValue <= previousValue) return;
             _emotions.SetEmotionAction(EduBotEmotions.Emotion.Angry);
         }
 
         private void OnSadValueChanged(float previousValue, float newValue)
         {
+            if (newValue <= previousValue) return;
             _emotions.SetEmotionAction(EduBotEmotions.Emotion.Sad);
         }
 
         private void OnSurpriseValueChanged(float previousValue, float newValue)
         {
+            if (newValue <= previousValue) return;
             _emotions.SetEmotionAction(EduBotEmotions.Emotion.Surprise);
         }
 
         private void OnFearValueChanged(float previousValue, float newValue)
         {
+            if (newValue <= previousValue) return;
             _emotions.SetEmotionAction(EduBotEmotions.Emotion.Fear);
         }
 
