@@ -85,7 +85,7 @@ namespace Tests
             var serializer = new CustomArraySerializer<ClothIndexContainer, BadStorage>(storage);
 
             serializer.ReloadModels(new ClothIndexContainer[0]);
-            Assert.Equal(3, Errors.Count(x => x == "Array is empty!"));
+            Assert.Equal(2, Errors.Count(x => x == "Array is empty!"));
 
             Errors.Clear();
             serializer.ReloadModels(new[] { new ClothIndexContainer() });

@@ -19,6 +19,7 @@ namespace Tests
         {
             var bot = EduBotPrefab.CreateMan();
             var man = bot.GetComponent<EduBotManBase>();
+            var look = man.DefaultManLook;
             var body = bot.GetComponent<EduBotManBodyEditor>();
             Assert.True(man.DefaultLookApplied);
             Assert.Equal(man.DefaultManLook.SkinColor, body.SkinColor);
@@ -35,6 +36,13 @@ namespace Tests
             bot.SetActive(true);
             Assert.Equal(Color.black, body.SkinColor);
             Assert.Empty(Errors);
+
+            Object.DestroyImmediate(body);
+            var newBody = bot.AddComponent<EduBotManBodyEditor>();
+            man.DefaultManLook = look;
+            bot.SetActive(false);
+            bot.SetActive(true);
+            Assert.Equal(look.SkinColor, newBody.SkinColor);
         }
 
         [Fact]
@@ -105,6 +113,7 @@ namespace Tests
             Assert.Same(ball, client.GetComponent<EduBotInteraction>().RightHand.GrabbedObject);
 
             hand.Detach();
+            server.GetComponent<EduBotInteraction>().LeftHand.Attach(ball, ball.GetComponent<Rigidbody>(), null);
             server.GetComponent<EduBotMover>().FallTime = 0.02f;
             server.GetComponent<EduBotEmotions>().SetEmotionAction(EduBotEmotions.Emotion.Angry);
             Simulation.Frame();
@@ -112,6 +121,18 @@ namespace Tests
             Assert.Equal((1f, 0f), (client.GetComponent<EduBotEmotions>().GetEmotionValue(EduBotEmotions.Emotion.Angry), client.GetComponent<EduBotEmotions>().GetEmotionValue(EduBotEmotions.Emotion.Sad)));
             Assert.Null(client.GetComponent<EduBotInteraction>().RightHand.GrabbedObject);
             Assert.Equal(0.02f, client.GetComponent<EduBotMover>().FallTime);
+
+            // A client that joins late takes what the server holds, and writes none of it back.
+            var late = EduBotPrefab.CreateMan();
+            Arrive(server, late);
+            late.GetComponent<NetworkObject>().Spawn(false);
+            Assert.Equal((Color.red, Color.blue, false), (late.GetComponent<EduBotCloth>().ShoesColor, late.GetComponent<EduBotManBodyEditor>().EyesColor, late.GetComponent<EduBotHeadWear>().HeadWearIsActive));
+            Assert.Equal((true, 2f, 0.02f), (late.GetComponent<EduBotAnimationController>().IsLying, late.GetComponent<EduBotMover>().CurrentForwardSpeed, late.GetComponent<EduBotMover>().FallTime));
+            Assert.Equal(1f, late.GetComponent<EduBotEmotions>().GetEmotionValue(EduBotEmotions.Emotion.Angry));
+            Assert.Same(ball, late.GetComponent<EduBotInteraction>().LeftHand.GrabbedObject);
+            late.GetComponent<EduBotCloth>().ShoesColor = Color.white;
+            Simulation.Frame();
+            Assert.Equal(Color.red, late.GetComponent<EduBotNetworkCloth>().ShoesColor.Value);
         }
 
         [Fact]

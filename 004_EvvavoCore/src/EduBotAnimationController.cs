@@ -38,6 +38,9 @@ namespace Evvavo.Types.EduBot.Networking
                 VertiaclSpeed.OnValueChanged += OnVerticalSpeedChanged;
                 HorizontalSpeed.OnValueChanged += OnHorizontalSpeedChanged;
                 IsLying.OnValueChanged += OnIsLyingChanged;
+
+                _eduBotAnimation.SetMoveParams(VertiaclSpeed.Value, HorizontalSpeed.Value);
+                _eduBotAnimation.SetLyingState(IsLying.Value);
             }
         }
 
@@ -82,6 +85,7 @@ namespace Evvavo.Types.EduBot.Networking
 
         public override void OnDestroy()
         {
+            base.OnDestroy();
             VertiaclSpeed.OnValueChanged -= OnVerticalSpeedChanged;
             HorizontalSpeed.OnValueChanged -= OnHorizontalSpeedChanged;
             IsLying.OnValueChanged -= OnIsLyingChanged;

@@ -46,6 +46,13 @@ namespace Evvavo.Types.EduBot.Networking
                 EyesBrownColor.OnValueChanged += OnEyesBrownChanged;
                 LipsColor.OnValueChanged += OnLipsChanged;
                 EyesColor.OnValueChanged += OnEyesChanged;
+
+                _body.HairColor = HairColor.Value;
+                _body.SkinColor = SkinColor.Value;
+                _body.NailsColor = NailsColor.Value;
+                _body.EyesBrownColor = EyesBrownColor.Value;
+                _body.LipsColor = LipsColor.Value;
+                _body.EyesColor = EyesColor.Value;
             }
         }
 
@@ -120,6 +127,7 @@ namespace Evvavo.Types.EduBot.Networking
 
         public override void OnDestroy()
         {
+            base.OnDestroy();
             if (IsServer) return;
 
             HairColor.OnValueChanged -= OnHairChanged;

@@ -51,6 +51,10 @@ namespace Evvavo.Types.EduBot
                 HeadWearIsActive.OnValueChanged += OnHeadWearIsActiveChanged;
                 MainColor.OnValueChanged += OnMainColorChanged;
                 AccentColor.OnValueChanged += OnAccentColorChanged;
+
+                _headWear.HeadWearIsActive = HeadWearIsActive.Value;
+                _headWear.MainColor = MainColor.Value;
+                _headWear.AccentColor = AccentColor.Value;
             }
         }
 
@@ -97,6 +101,7 @@ namespace Evvavo.Types.EduBot
 
         public override void OnDestroy()
         {
+            base.OnDestroy();
             if (IsServer) return;
 
             HeadWearIsActive.OnValueChanged -= OnHeadWearIsActiveChanged;

@@ -34,6 +34,9 @@ namespace Evvavo.Types.EduBot.Networking
             {
                 _leftHandGrabbedObjectId.OnValueChanged += OnLeftHandGrabbedObjectChanged;
                 _rightHandGrabbedObjectId.OnValueChanged += OnRightHandGrabbedObjectChanged;
+
+                AttachToHand(_leftHand, _leftHandGrabbedObjectId.Value);
+                AttachToHand(_rightHand, _rightHandGrabbedObjectId.Value);
             }
         }
 

@@ -33,6 +33,10 @@ namespace Evvavo.Types.EduBot.Networking
                 _fallTime.OnValueChanged += OnFallTimeChanged;
                 _currentForwardSpeed.OnValueChanged += OnCurrentForwardSpeedChanged;
                 _currentRotateSpeed.OnValueChanged += OnCurrentRotateSpeedChanged;
+
+                _eduBotMover.FallTime = _fallTime.Value;
+                _eduBotMover.CurrentForwardSpeed = _currentForwardSpeed.Value;
+                _eduBotMover.CurrentRotateSpeed = _currentRotateSpeed.Value;
             }
         }
 
@@ -77,6 +81,7 @@ namespace Evvavo.Types.EduBot.Networking
 
         public override void OnDestroy()
         {
+            base.OnDestroy();
             if (IsServer) return;
 
             _fallTime.OnValueChanged -= OnFallTimeChanged;

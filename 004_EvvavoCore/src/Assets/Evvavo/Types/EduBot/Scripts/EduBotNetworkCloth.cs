@@ -45,6 +45,15 @@ public class EduBotNetworkCloth : NetworkBehaviour
             BottomElementDetailColor2.OnValueChanged += OnBottomElementDetailColor2Changed;
             ShoesColor.OnValueChanged += OnShoesColorChanged;
             ShoesDetailColor.OnValueChanged += OnShoesDetailColorChanged;
+
+            _cloth.TopElementColor = TopElementColor.Value;
+            _cloth.TopElementDetailColor1 = TopElementDetailColor1.Value;
+            _cloth.TopElementDetailColor2 = TopElementDetailColor2.Value;
+            _cloth.BottomElementColor = BottomElementColor.Value;
+            _cloth.BottomElementDetailColor1 = BottomElementDetailColor1.Value;
+            _cloth.BottomElementDetailColor2 = BottomElementDetailColor2.Value;
+            _cloth.ShoesColor = ShoesColor.Value;
+            _cloth.ShoesDetailColor = ShoesDetailColor.Value;
         }
     }
 
@@ -90,6 +99,8 @@ public class EduBotNetworkCloth : NetworkBehaviour
 
     private void FixedUpdate()
     {
+        if (!IsServer) return;
+
         ChangeColorIfNotEqual(TopElementColor, _cloth.TopElementColor);
         ChangeColorIfNotEqual(TopElementDetailColor1, _cloth.TopElementDetailColor1);
         ChangeColorIfNotEqual(TopElementDetailColor2, _cloth.TopElementDetailColor2);
@@ -104,6 +115,7 @@ public class EduBotNetworkCloth : NetworkBehaviour
 
     public override void OnDestroy()
     {
+        base.OnDestroy();
         TopElementColor.OnValueChanged -= OnTopElementColorChanged;
         TopElementDetailColor1.OnValueChanged -= OnTopElementDetailColor1Changed;
         TopElementDetailColor2.OnValueChanged -= OnTopElementDetailColor2Changed;

@@ -37,6 +37,12 @@ namespace Evvavo.Types.EduBot
                 Sad.OnValueChanged += OnSadValueChanged;
                 Surprise.OnValueChanged += OnSurpriseValueChanged;
                 Fear.OnValueChanged += OnFearValueChanged;
+
+                OnSmileValueChanged(0, Smile.Value);
+                OnAngryValueChanged(0, Angry.Value);
+                OnSadValueChanged(0, Sad.Value);
+                OnSurpriseValueChanged(0, Surprise.Value);
+                OnFearValueChanged(0, Fear.Value);
             }
         }
 
@@ -87,6 +93,7 @@ namespace Evvavo.Types.EduBot
 
         public override void OnDestroy()
         {
+            base.OnDestroy();
             Smile.OnValueChanged -= OnSmileValueChanged;
             Angry.OnValueChanged -= OnAngryValueChanged;
             Sad.OnValueChanged -= OnSadValueChanged;

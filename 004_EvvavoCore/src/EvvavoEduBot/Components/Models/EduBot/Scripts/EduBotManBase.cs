@@ -27,13 +27,13 @@ namespace Evvavo.Types.EduBot
             if (!Application.isEditor)
                 return;
 
-            if (_cloth is null)
+            if (!_cloth)
                 _cloth = GetComponent<EduBotCloth>();
 
-            if (_manBody is null)
+            if (!_manBody)
                 _manBody = GetComponent<EduBotManBodyEditor>();
 
-            if (_headWear is null)
+            if (!_headWear)
                 _headWear = GetComponent<EduBotHeadWear>();
         }
 
@@ -74,13 +74,13 @@ namespace Evvavo.Types.EduBot
 
         protected void SetupComponents()
         {
-            if (_cloth is null)
+            if (!_cloth)
                 _cloth = GetComponent<EduBotCloth>();
 
-            if (_manBody is null)
+            if (!_manBody)
                 _manBody = GetComponent<EduBotManBodyEditor>();
 
-            if (_headWear is null)
+            if (!_headWear)
                 _headWear = GetComponent<EduBotHeadWear>();
         }
     }

@@ -27,6 +27,7 @@ namespace SerializableCustomArrayLibrary
                 if (type == null)
                 {
                     Debug.LogError($"Field {field} is not an array for some reason. Get rid of it.");
+                    continue;
                 }
                 var value = GetArrayForType(type, field.Name, models);
                 field.SetValue(_storageObject, value);
