@@ -63,6 +63,8 @@ namespace Tests
             Assert.Equal(10, Blocks(0).Length);
             Assert.False(_tablet.Page_0.Grid.CanAddElement(_tablet.Page_0.Grid.GetElementWidth()));
             Assert.True(_tablet.Page_1.Grid.CanAddElement(_tablet.Page_1.Grid.GetWideElementWidth()));
+            _tablet.Page_0.Grid.Spacing = Vector2.zero;
+            Assert.False(_tablet.Page_0.Grid.CanAddElement(_tablet.Page_0.Grid.GetElementWidth()));
             _tablet.ContentBehaviour_0_AddButtonBlock("next", "Next", Wide);
             Assert.Single(Blocks(1));
 

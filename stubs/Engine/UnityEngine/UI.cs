@@ -45,6 +45,10 @@ namespace UnityEngine
         public void Add(Object driver, RectTransform rectTransform, DrivenTransformProperties drivenProperties)
         {
         }
+
+        public void Clear()
+        {
+        }
     }
 
     public class RectOffset

@@ -51,10 +51,11 @@ namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf
         public override void CalculateLayoutInputHorizontal()
         {
             rectChildren.Clear();
+            m_Tracker.Clear();
             for (int i = 0; i < rectTransform.childCount; i++)
             {
                 var rect = rectTransform.GetChild(i) as RectTransform;
-                if (rect == null || rect.gameObject == null)
+                if (rect == null || !rect.gameObject.activeInHierarchy)
                     continue;
 
                 rectChildren.Add(rect);
@@ -108,8 +109,8 @@ namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf
                 var boxCollider = rect.GetComponent<BoxCollider>();
                 if (boxCollider)
                 {
-                    boxCollider.center = 0.5f * new Vector3(rect.sizeDelta.x, -rect.sizeDelta.y, -10);
-                    boxCollider.size = new Vector3(rect.sizeDelta.x, rect.sizeDelta.y, 10);
+                    boxCollider.center = 0.5f * new Vector3(elementWidth, -rowHeight, -10);
+                    boxCollider.size = new Vector3(elementWidth, rowHeight, 10);
                 }
 
                 m_Tracker.Add(this, rect, properties);
@@ -162,7 +163,7 @@ namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf
 
             float rowHeight = GetRowHeight();
 
-            return (-NextElementPosition.y + rowHeight + Spacing.y) < (rectTransform.rect.height - padding.bottom + 0.0001f);
+            return (-NextElementPosition.y + 2 * rowHeight + Spacing.y) < (rectTransform.rect.height - padding.bottom + 0.0001f);
         }
 
 
