@@ -113,6 +113,12 @@ namespace Tests
             Assert.Equal(0.3f, client.Volume);
             Assert.Equal(2f, client.Speed);
             Assert.Equal(EvvavoAudio.SetLoopedOptions.NotLopped, client.SetLoopedOption);
+
+            var late = RenvaZaPrefab.Create();
+            var sync = late.GetComponent<NetworkEvvavoAudio>();
+            (sync.Volume.Value, sync.Speed.Value) = (0.3f, 2f);
+            late.GetComponent<NetworkObject>().Spawn(false);
+            Assert.Equal((0.3f, 2f, EvvavoAudio.SetLoopedOptions.Looped), (late.GetComponent<EvvavoAudio>().Volume, late.GetComponent<EvvavoAudio>().Speed, late.GetComponent<EvvavoAudio>().SetLoopedOption));
         }
 
         [Fact]

@@ -10,6 +10,7 @@ namespace Evvavo.Types.RenvaZa
         public NetworkVariable<float> Speed = new NetworkVariable<float>(default, NetworkVariableReadPermission.Everyone, NetworkVariableWritePermission.Server);
         private EvvavoAudio _targetBehaviour;
         private bool _isPlaying = false;
+        private bool _isPaused = false;
         private bool _isMuted = false;
         private double _time;
 
@@ -28,6 +29,10 @@ namespace Evvavo.Types.RenvaZa
             SetLoopedOption.OnValueChanged += OnSetLoopedOptionChanged;
             Volume.OnValueChanged += OnVolumeChanged;
             Speed.OnValueChanged += OnSpeedChanged;
+
+            _targetBehaviour.SetLoopedOption = SetLoopedOption.Value;
+            _targetBehaviour.Volume = Volume.Value;
+            _targetBehaviour.Speed = Speed.Value;
         }
 
         private void OnSetLoopedOptionChanged(EvvavoAudio.SetLoopedOptions oldValue, EvvavoAudio.SetLoopedOptions newValue)
@@ -67,9 +72,10 @@ namespace Evvavo.Types.RenvaZa
                 Speed.Value = _targetBehaviour.Speed;
             }
             
-            if (_targetBehaviour.IsPlaying() != _isPlaying)
+            if (_targetBehaviour.IsPlaying() != _isPlaying || _targetBehaviour.IsPaused() != _isPaused)
             {
                 _isPlaying = _targetBehaviour.IsPlaying();
+                _isPaused = _targetBehaviour.IsPaused();
                 if(_isPlaying)
                     PlayClientRpc();
                 else if(_targetBehaviour.IsPaused())
