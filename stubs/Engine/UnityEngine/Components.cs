@@ -40,7 +40,11 @@ namespace UnityEngine
         public void MoveRotation(Quaternion rotation) => transform.rotation = rotation;
     }
 
-    public class Renderer : Behaviour
+    public abstract class Renderer : Behaviour
+    {
+    }
+
+    public class MeshRenderer : Renderer
     {
     }
 
