@@ -57,7 +57,7 @@ namespace Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0
             var roundings = root.GetComponentsInChildren<PanelRounding>(true);
             foreach (var rounding in roundings)
             {
-                Prefab.Set(rounding, "_roundingSprite", new Sprite(64f, 64f));
+                Prefab.Set(rounding, "_roundingSprite", Sprite.Create(new Texture2D(64, 64), new Rect(0f, 0f, 64f, 64f), new Vector2(0.5f, 0.5f)));
             }
 
             root.AddComponent<AttachedMessage>();

@@ -15,6 +15,12 @@ namespace Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0
             OnRoundingChanged(attachedMessage.Rounding);
         }
 
+        private void OnDestroy()
+        {
+            var attachedMessage = GetComponentInParent<AttachedMessage>();
+            if (attachedMessage) attachedMessage.RoundingChanged -= OnRoundingChanged;
+        }
+
         private void OnRoundingChanged(bool isEnabled)
         {
             _image.sprite = isEnabled ? _roundingSprite : null;

@@ -38,7 +38,7 @@ namespace Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0
             var changed = false;
             for (var i = 0; i < count; i++)
             {
-                if (list[i].Equals(_cached[i])) continue;
+                if (Equals(list[i], _cached[i])) continue;
                 
                 changed = true;
                 break;

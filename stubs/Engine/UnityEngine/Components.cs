@@ -1,6 +1,6 @@
 // Stand-in for Unity's built-in components and services that the project uses: colliders (box-shaped,
-// axis-aligned in world space), Rigidbody, Renderer, Camera, AudioSource (plays a clip on the simulated
-// clock; no sound is made), AudioClip, Sprite, CanvasGroup, Debug and Application (the log), and the
+// axis-aligned in world space), Rigidbody, Renderer and MeshRenderer, Camera, AudioSource (plays a clip on the simulated
+// clock; no sound is made), AudioClip, Texture2D and Sprite (blank), CanvasGroup, Debug and Application (the log), and the
 // attributes. Not Unity: a small working replacement.
 using System;
 using System.Linq;
@@ -153,10 +153,20 @@ namespace UnityEngine
         }
     }
 
+    public class Texture2D : Object
+    {
+        /// <summary>A blank texture: the placeholder for missing art.</summary>
+        public Texture2D(int width, int height)
+        {
+        }
+    }
+
     public class Sprite : Object
     {
-        /// <summary>A blank sprite of the given size: the placeholder for missing art.</summary>
-        public Sprite(float width, float height) => textureRect = new Rect(0f, 0f, width, height);
+        private Sprite(Rect rect) => textureRect = rect;
+
+        /// <summary>A sprite of the texture's rect.</summary>
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite(rect);
 
         public Rect textureRect { get; }
     }
