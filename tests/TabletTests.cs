@@ -85,6 +85,10 @@ namespace Tests
                 page.Grid.Calculate();
                 Assert.Equal(i == 10, page.IsFilled());
             }
+
+            page.Grid.Spacing = Vector2.zero;
+            page.Grid.Calculate();
+            Assert.True(page.IsFilled());
         }
 
         [Fact]

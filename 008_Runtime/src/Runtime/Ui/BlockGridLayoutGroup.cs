@@ -11,7 +11,7 @@ namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf
 
         public Vector2 NextElementPosition { get; protected set; }
 
-        public bool IsFilled => (-NextElementPosition.y > (rectTransform.rect.height - padding.vertical - Spacing.y));
+        public bool IsFilled => (-NextElementPosition.y + GetRowHeight() > (rectTransform.rect.height - padding.bottom + 0.0001f));
 
 
         #region Properties
