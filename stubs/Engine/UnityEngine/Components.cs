@@ -1,7 +1,7 @@
 // Stand-in for Unity's built-in components and services that the project uses: colliders (box-shaped,
-// axis-aligned in world space), Rigidbody, Renderer and MeshRenderer, Camera, AudioSource (plays a clip on the simulated
-// clock; no sound is made), AudioClip, Texture2D and Sprite (blank), CanvasGroup, Debug and Application (the log), and the
-// attributes. Not Unity: a small working replacement.
+// axis-aligned in world space), Rigidbody, Renderer and MeshRenderer, Camera, AudioSource (plays a clip on
+// the simulated clock; no sound is made), AudioClip, Texture2D and Sprite (blank), CanvasGroup, Debug and
+// Application (the log), and the attributes. Not Unity: a small working replacement.
 using System;
 using System.Linq;
 
