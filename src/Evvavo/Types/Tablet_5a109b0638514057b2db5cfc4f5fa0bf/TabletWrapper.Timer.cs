@@ -9,42 +9,37 @@ namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf
 {
     public partial class TabletWrapper : Wrapper
     {
-            [ActionAttribute("enable timer", "включить таймер")]
-            [ArgsFormat("at {%}:{%}", "на {%}:{%}")] 
-            public void TimerBehaviour_0_EnableTimer([SourceTypeContainer(typeof(int))] object hours, [SourceTypeContainer(typeof(int))] object minutes)
+        [ActionAttribute("enable timer", "включить таймер")]
+        [ArgsFormat("at {%}:{%}", "на {%}:{%}")]
+        public void TimerBehaviour_0_EnableTimer([SourceTypeContainer(typeof(int))] object hours, [SourceTypeContainer(typeof(int))] object minutes)
+        {
+            dynamic __converted_hours;
+            if (!Validation.ValidateAndConvert(hours, typeof(int), out __converted_hours))
             {
-                dynamic TimerBehaviour_0_EnableTimer_Validated_1_result;
-                var TimerBehaviour_0_EnableTimer_Validated_1_isSuccessful = Validation
-                                  .ValidateAndConvert(hours, typeof(int), out TimerBehaviour_0_EnableTimer_Validated_1_result);
-                if (!TimerBehaviour_0_EnableTimer_Validated_1_isSuccessful)
-                {
-                    UnityEngine.Debug.LogError(TypeValidationUtils.GetMethodValidateError(this, hours, nameof(TimerBehaviour_0_EnableTimer), 0));
-                    return;
-                }
-                
-                dynamic TimerBehaviour_0_EnableTimer_Validated_2_result;
-                var TimerBehaviour_0_EnableTimer_Validated_2_isSuccessful = Validation
-                                  .ValidateAndConvert(minutes, typeof(int), out TimerBehaviour_0_EnableTimer_Validated_2_result);
-                if (!TimerBehaviour_0_EnableTimer_Validated_2_isSuccessful)
-                {
-                    UnityEngine.Debug.LogError(TypeValidationUtils.GetMethodValidateError(this, minutes, nameof(TimerBehaviour_0_EnableTimer), 1));
-                    return;
-                }
-
-                DebugUtils.ExecuteActionWithTryCatch(() =>
-                {
-                    TimerBehaviour_0.EnableTimer((int)TimerBehaviour_0_EnableTimer_Validated_1_result,(int)TimerBehaviour_0_EnableTimer_Validated_2_result);
-                }, VarwinObjectDescriptor.gameObject);
+                UnityEngine.Debug.LogError(TypeValidationUtils.GetMethodValidateError(this, hours, nameof(TimerBehaviour_0_EnableTimer), 0));
+                return;
             }
 
-            [ActionAttribute("disable timer", "выключить таймер")]
-            
-            public void TimerBehaviour_0_DisableTimer()
+            dynamic __converted_minutes;
+            if (!Validation.ValidateAndConvert(minutes, typeof(int), out __converted_minutes))
             {
-                DebugUtils.ExecuteActionWithTryCatch(() =>
-                {
-                    TimerBehaviour_0.DisableTimer();
-                }, VarwinObjectDescriptor.gameObject);
+                UnityEngine.Debug.LogError(TypeValidationUtils.GetMethodValidateError(this, minutes, nameof(TimerBehaviour_0_EnableTimer), 1));
+                return;
             }
+
+            DebugUtils.ExecuteActionWithTryCatch(() =>
+            {
+                TimerBehaviour_0.EnableTimer((int)__converted_hours,(int)__converted_minutes);
+            }, VarwinObjectDescriptor.gameObject);
+        }
+
+        [ActionAttribute("disable timer", "выключить таймер")]
+        public void TimerBehaviour_0_DisableTimer()
+        {
+            DebugUtils.ExecuteActionWithTryCatch(() =>
+            {
+                TimerBehaviour_0.DisableTimer();
+            }, VarwinObjectDescriptor.gameObject);
+        }
     }
 }
