@@ -18,9 +18,9 @@ namespace Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0
             OnBackgroundColorUpdated(Settings.AccentColor);
         }
 
-        private void OnBackgroundColorUpdated(Color obj)
+        private void OnBackgroundColorUpdated(Color color)
         {
-            Background.color = obj;
+            Background.color = color;
         }
 
         /// <summary>

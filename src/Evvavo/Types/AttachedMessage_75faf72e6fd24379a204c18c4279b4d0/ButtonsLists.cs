@@ -72,9 +72,9 @@ namespace Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0
             return buttonInstance;
         }
 
-        private void OnButtonClicked(int obj)
+        private void OnButtonClicked(int id)
         {
-            ButtonClicked?.Invoke(obj);
+            ButtonClicked?.Invoke(id);
         }
     }
 }

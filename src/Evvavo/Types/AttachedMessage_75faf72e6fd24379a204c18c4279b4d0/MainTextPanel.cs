@@ -37,29 +37,29 @@ namespace Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0
             OnFontSizeChanged(_design.FontSize);
         }
         
-        private void OnTextColorUpdated(Color obj)
+        private void OnTextColorUpdated(Color color)
         {
-            _text.color = obj;
+            _text.color = color;
         }
 
-        private void OnTextFormattingUpdated(FontStyles obj)
+        private void OnTextFormattingUpdated(FontStyles style)
         {
-            _text.fontStyle = obj;
+            _text.fontStyle = style;
         }
 
-        private void OnVerticalAlignmentUpdated(VerticalAlignmentOptions obj)
+        private void OnVerticalAlignmentUpdated(VerticalAlignmentOptions alignment)
         {
-            _text.verticalAlignment = obj;
+            _text.verticalAlignment = alignment;
         }
 
-        private void OnHorizontalAlignmentUpdated(HorizontalAlignmentOptions obj)
+        private void OnHorizontalAlignmentUpdated(HorizontalAlignmentOptions alignment)
         {
-            _text.horizontalAlignment = obj;
+            _text.horizontalAlignment = alignment;
         }
 
-        private void OnFontSizeChanged(int obj)
+        private void OnFontSizeChanged(int fontSize)
         {
-            _text.fontSize = obj;
+            _text.fontSize = fontSize;
             _sizeFitter.enabled = false;
             _sizeFitter.enabled = true;
         }
