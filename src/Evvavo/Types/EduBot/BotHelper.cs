@@ -6,13 +6,13 @@ namespace Evvavo.Types.EduBot
     {
         public static void ApplyDefaultLook(DefaultLook defaultLook, EduBotCloth cloth, EduBotBodyEditor bodyEditor, EduBotHeadWear headWear, bool updateInspector)
         {
-            bodyEditor.ClearPalleteColor();
+            bodyEditor.ClearPaletteColor();
 
-            if (bodyEditor is EduBotManBodyEditor mnBodyEditor)
+            if (bodyEditor is EduBotManBodyEditor manBodyEditor)
             {
-                mnBodyEditor.CurrentBeardVariant = defaultLook.Beard;
-                mnBodyEditor.BreadColor = defaultLook.BeardColor;
-                mnBodyEditor.CurrentHairVariant = defaultLook.HairVariant;
+                manBodyEditor.CurrentBeardVariant = defaultLook.Beard;
+                manBodyEditor.BreadColor = defaultLook.BeardColor;
+                manBodyEditor.CurrentHairVariant = defaultLook.HairVariant;
             }
             else if (bodyEditor is EduBotWomenBodyEditor womenBodyEditor)
             {

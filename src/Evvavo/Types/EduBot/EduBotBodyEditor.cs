@@ -28,7 +28,7 @@ namespace Evvavo.Types.EduBot
         /// <summary>
         /// Forgets the palette colours chosen for the body parts (index -1: none), so that the colours set directly stay.
         /// </summary>
-        public void ClearPalleteColor()
+        public void ClearPaletteColor()
         {
             var storage = GetComponent<BodyPartIndexesStorage>();
             if (!storage)

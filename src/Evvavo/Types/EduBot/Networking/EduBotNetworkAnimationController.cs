@@ -7,7 +7,7 @@ namespace Evvavo.Types.EduBot.Networking
     {
         #region Public fields
 
-        public NetworkVariable<float> VertiaclSpeed = new NetworkVariable<float>(0, NetworkVariableReadPermission.Everyone, NetworkVariableWritePermission.Server);
+        public NetworkVariable<float> VerticalSpeed = new NetworkVariable<float>(0, NetworkVariableReadPermission.Everyone, NetworkVariableWritePermission.Server);
         public NetworkVariable<float> HorizontalSpeed = new NetworkVariable<float>(0, NetworkVariableReadPermission.Everyone, NetworkVariableWritePermission.Server);
         public NetworkVariable<bool> IsLying = new NetworkVariable<bool>(false, NetworkVariableReadPermission.Everyone, NetworkVariableWritePermission.Server);
 
@@ -29,17 +29,17 @@ namespace Evvavo.Types.EduBot.Networking
         {
             if (IsServer)
             {
-                VertiaclSpeed.Value = _eduBotAnimation.VerticalSpeed;
+                VerticalSpeed.Value = _eduBotAnimation.VerticalSpeed;
                 HorizontalSpeed.Value = _eduBotAnimation.HorizontalSpeed;
                 IsLying.Value = _eduBotAnimation.IsLying;
             }
             else
             {
-                VertiaclSpeed.OnValueChanged += OnVerticalSpeedChanged;
+                VerticalSpeed.OnValueChanged += OnVerticalSpeedChanged;
                 HorizontalSpeed.OnValueChanged += OnHorizontalSpeedChanged;
                 IsLying.OnValueChanged += OnIsLyingChanged;
 
-                _eduBotAnimation.SetMoveParams(VertiaclSpeed.Value, HorizontalSpeed.Value);
+                _eduBotAnimation.SetMoveParams(VerticalSpeed.Value, HorizontalSpeed.Value);
                 _eduBotAnimation.SetLyingState(IsLying.Value);
             }
         }
@@ -53,7 +53,7 @@ namespace Evvavo.Types.EduBot.Networking
 
         private void OnHorizontalSpeedChanged(float previousValue, float newValue)
         {
-            _eduBotAnimation.SetMoveParams(VertiaclSpeed.Value, newValue);
+            _eduBotAnimation.SetMoveParams(VerticalSpeed.Value, newValue);
         }
 
         private void OnIsLyingChanged(bool previousValue, bool newValue)
@@ -65,9 +65,9 @@ namespace Evvavo.Types.EduBot.Networking
         {
             if (!IsServer) return;
 
-            if (Mathf.Abs(VertiaclSpeed.Value - _eduBotAnimation.VerticalSpeed) > FloatTolerance)
+            if (Mathf.Abs(VerticalSpeed.Value - _eduBotAnimation.VerticalSpeed) > FloatTolerance)
             {
-                VertiaclSpeed.Value = _eduBotAnimation.VerticalSpeed;
+                VerticalSpeed.Value = _eduBotAnimation.VerticalSpeed;
             }
 
             if (Mathf.Abs(HorizontalSpeed.Value - _eduBotAnimation.HorizontalSpeed) > FloatTolerance)
@@ -86,7 +86,7 @@ namespace Evvavo.Types.EduBot.Networking
         public override void OnDestroy()
         {
             base.OnDestroy();
-            VertiaclSpeed.OnValueChanged -= OnVerticalSpeedChanged;
+            VerticalSpeed.OnValueChanged -= OnVerticalSpeedChanged;
             HorizontalSpeed.OnValueChanged -= OnHorizontalSpeedChanged;
             IsLying.OnValueChanged -= OnIsLyingChanged;
         }
