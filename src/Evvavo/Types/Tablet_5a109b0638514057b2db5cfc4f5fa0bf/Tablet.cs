@@ -31,7 +31,7 @@ namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf
             transform.localRotation = Quaternion.identity;
         }
 
-        public void DetachToPlayer()
+        public void DetachFromPlayer()
         {
             if (!_isAttached)
             {

@@ -37,7 +37,7 @@ namespace Evvavo.Types.Tablet_5a109b0638514057b2db5cfc4f5fa0bf.Scripts
         public void Detach()
         {
             var tablet = GetComponentInParent<Tablet>();
-            tablet.DetachToPlayer();
+            tablet.DetachFromPlayer();
         }
 
         [ContextMenu("Content Setup1")]
