@@ -18,8 +18,7 @@ namespace Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0
             {
                 _sprite = value;
                 _image.sprite = value;
-                float value1 = _sprite.textureRect.width / _sprite.textureRect.height;
-                _ratioFitter.aspectRatio = value1;
+                _ratioFitter.aspectRatio = _sprite.textureRect.width / _sprite.textureRect.height;
             }
         }
     }

@@ -73,8 +73,7 @@ namespace Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0
         {
             float xCorrection = GetXCorrection();
             float yCorrection = GetYCorrection();
-            float distanceToPlayer = DistanceToPlayer;
-            float screenCenterY = Mathf.Tan((GetFov(playerCamera)) / 2) * distanceToPlayer;
+            float screenCenterY = Mathf.Tan((GetFov(playerCamera)) / 2) * DistanceToPlayer;
             float screenCenterX = screenCenterY * playerCamera.aspect;
 
             float x = HorizontalAlignment switch
@@ -110,15 +109,13 @@ namespace Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0
             float imageHeight = _imageCanvasRect.rect.height * _imageCanvasRect.transform.localScale.y;
             float correction = 0f;
             
-            var yCorrection = VerticalAlignment switch
+            return VerticalAlignment switch
             {
                 VerticalAlignment.Top => GetTopYCorrection(correction, imageHeight),
                 VerticalAlignment.Center => GetCenterYCorrection(mainHeight, imageHeight),
                 VerticalAlignment.Bottom => mainHeight,
                 _ => correction
             };
-            
-            return yCorrection;
         }
 
         private float GetTopYCorrection(float correction, float imageHeight)
@@ -146,9 +143,7 @@ namespace Evvavo.Types.AttachedMessage_75faf72e6fd24379a204c18c4279b4d0
                 return;
             }
             
-            var vec = transform.localPosition.normalized;
-            var rotation = Quaternion.LookRotation(vec);
-            transform.localRotation = rotation;
+            transform.localRotation = Quaternion.LookRotation(transform.localPosition.normalized);
         }
 
         private float GetFov(Camera playerCamera)
