@@ -19,7 +19,7 @@ namespace Evvavo.Types.EduBot
         public NetworkVariable<Color> MainColor = new NetworkVariable<Color>(default, NetworkVariableReadPermission.Everyone, NetworkVariableWritePermission.Server);
 
         /// <summary>
-        /// accenet color of EduBot head wear
+        /// accent color of EduBot head wear
         /// </summary>
         public NetworkVariable<Color> AccentColor = new NetworkVariable<Color>(default, NetworkVariableReadPermission.Everyone, NetworkVariableWritePermission.Server);
 
@@ -31,7 +31,7 @@ namespace Evvavo.Types.EduBot
 
         #endregion
 
-        #region MonoBheaviour messages
+        #region MonoBehaviour messages
 
         private void Awake()
         {
